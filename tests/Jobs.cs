@@ -51,4 +51,81 @@ public class Jobs {
 		Assert.Same(music, Get<AudioSource>("M"));
 		Assert.Equal((0.25f, 0.25f), (sound.volume, music.volume));
 	}
+
+	static GameObject[] Pieces() => GameObject.All.Where(g => g.name.EndsWith("(Clone)")).ToArray();
+	static Transform Still(string game) {
+		Engine.Begin(Scenes.Build, game);
+		GameObject.Find("Ball").GetComponent<Move>().Speed = 0;
+		return GameObject.Find("Ball").transform;
+	}
+
+	[Fact]
+	public void BallRollsSteersAndATriggerEndsTheRun() {
+		Engine.Begin(Scenes.Build, "GameN");
+		var ball = GameObject.Find("Ball").transform;
+		Run(0.5f);
+		Assert.Equal(2.5f, ball.position.z, 2);
+		Assert.True(GameObject.Find("Camera").transform.position.z < ball.position.z);
+		Press("L");
+		Run(0.3f);
+		float x = ball.position.x;
+		Run(0.1f);
+		float turn = ball.rotation.y;
+		Assert.True(ball.position.x < x && turn < 0);
+		Press("NL");
+		Run(0.3f);
+		Assert.InRange(ball.rotation.y, turn * 0.9f, 0);
+		Press("R");
+		Run(0.6f);
+		Assert.True(ball.rotation.y > 0);
+		ball.position = new Vector3(100, .5f, 0);
+		Run(3);
+		Assert.Equal("Start", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TrackIsRandomTemplatesJoinedByTheirOffsetsAndAtMostAThousand() {
+		float[] offsets = { 0,0,1, 0,0,2, .5f,0,2, -.5f,0,2, 0,0,3, 1,0,3, -1,0,3, 0,0,4, 2,0,4, -2,0,4, 0,.5f,2, 0,-.5f,2, 0,1,3, 0,-1,3, 0,2,4, 0,-2,4 };
+		Still("GameN");
+		Run(21);
+		var pieces = Pieces();
+		Assert.Equal((1000, 1000), (pieces.Length, PlacePeice1.NOP));
+		Assert.Equal(16, pieces.Select(p => p.name).Distinct().Count());
+		Assert.Equal(new Vector3(0, 0, 10), pieces[0].transform.position);
+		for (int i = 1; i < pieces.Length; i++) {
+			int k = 3 * (int.Parse(pieces[i - 1].name[1..^7]) - 1);
+			Vector3 a = pieces[i - 1].transform.position, b = pieces[i].transform.position;
+			Assert.Equal((offsets[k], offsets[k + 1], offsets[k + 2]), (b.x - a.x, b.y - a.y, b.z - a.z));
+		}
+	}
+
+	[Fact]
+	public void PiecesBehindTheCameraGoAndTheTemplatesStay() {
+		Still("GameN");
+		Run(0.2f);
+		var behind = Pieces()[0];
+		behind.transform.position = new Vector3(0, 0, -10);
+		Engine.Frame();
+		Assert.DoesNotContain(behind, GameObject.All);
+		Assert.Equal(Pieces().Length, PlacePeice1.NOP);
+		Assert.All(Enumerable.Range(1, 16), k => Assert.NotNull(GameObject.Find("P" + k)));
+	}
+
+	[Theory]
+	[InlineData("GameE", "SE", "TE", 1)]
+	[InlineData("GameN", "SN", "TN", 1)]
+	[InlineData("GameH", "SH", "TH", 2)]
+	public void ScoreGrowsOverTheTrackAndTheBestIsSavedOncePassed(string game, string best, string menu, int tick) {
+		PlayerPrefs.SetInt(best, 15 * tick);
+		var ball = Still(game);
+		Run(1.04f);
+		Assert.Equal("" + 10 * tick, Get<Text>("Score").text);
+		Assert.Equal(15 * tick, PlayerPrefs.GetInt(best, 0));
+		Run(1);
+		Assert.Equal(20 * tick, PlayerPrefs.GetInt(best, 0));
+		ball.position = new Vector3(100, .5f, 0);
+		Run(3);
+		Engine.Frame();
+		Assert.Equal("" + 20 * tick, Get<Text>(menu).text);
+	}
 }
