@@ -21,6 +21,7 @@ public static class Scenes {
 		case "GameE": Game(4, new Scoree()); break;
 		case "GameN": Game(5, new Scoren()); break;
 		case "GameH": Game(7, new Scoreh()); break;
+		case "ColorCo": Colours(); break;
 		}
 	}
 
@@ -45,12 +46,36 @@ public static class Scenes {
 		Add("Below", new BoxCollider { center = new Vector3(0, -35, 0), size = new Vector3(1e6f, 10, 1e7f), isTrigger = true });
 	}
 
+	// Sliders S1-S9: ball, track and sky red, green and blue, starting at Clr's colours for when none are stored.
+	static void Colours() {
+		float[] start = { 255, 127, 0, 255, 255, 255, 0, 127, 255 };
+		var s = new Slider[9];
+		for (int i = 0; i < 9; i++) Add("S" + (i + 1), s[i] = new Slider { value = start[i] });
+		Image Preview(string name, int i) {
+			var image = new Image();
+			Add(name, image);
+			Add(name + "Slide", new Slide { R = s[i], G = s[i + 1], B = s[i + 2], Color = image, TColor = Label(name + "Label") });
+			return image;
+		}
+		var save = new RectTransform();
+		var load = new RectTransform();
+		Add("SaveB", save);
+		Add("LoadB", load);
+		// Before the Slides, so that a loaded slot reaches the previews in the same frame.
+		var saveLoad = new SaveLoad { Colors = new float[9], SaveB = save, LoadB = load,
+			S1 = s[0], S2 = s[1], S3 = s[2], S4 = s[3], S5 = s[4], S6 = s[5], S7 = s[6], S8 = s[7], S9 = s[8] };
+		Add("SaveLoad", saveLoad);
+		(saveLoad.B, saveLoad.T, saveLoad.S) = (Preview("Ball", 0), Preview("Track", 3), Preview("Sky", 6));
+	}
+
 	// What a player would see of one object, or null.
 	static string Describe(GameObject g) =>
 		g.name.EndsWith("(Clone)") ? null
 		: g.GetComponent<Move>() != null ? $"ball at {g.transform.position} {g.GetComponent<MeshRenderer>().material.color}"
 		: g.GetComponent<Camera>() is Camera c ? $"sky {c.backgroundColor}"
 		: g.GetComponent<Text>() is Text t ? g.name + (t.text != null ? " " + t.text : " " + t.color)
+		: g.GetComponent<Slider>() is Slider s ? $"{g.name} {s.value:0.##}"
+		: g.GetComponent<Image>() is Image i ? $"{g.name} {i.color}"
 		: g.GetComponent<AudioSource>() is AudioSource a ? $"{g.name} volume {a.volume}"
 		: null;
 
@@ -79,7 +104,10 @@ public static class Program {
 				if (GameObject.Find(words[0])?.GetComponent<Slider>() is Slider slider && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
 					slider.value = value;
 			} else Engine.Send(words[0]);
+			string scene = Application.loadedLevelName;
 			for (int i = 0; i < frames; i++) Engine.Frame();
+			// A new scene's scripts start and update once before it is shown.
+			if (Application.loadedLevelName != scene) Engine.Frame();
 			Scenes.Show();
 		}
 	}

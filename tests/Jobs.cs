@@ -45,6 +45,10 @@ public class Jobs {
 		var sound = Get<AudioSource>("Sound");
 		var music = Get<AudioSource>("M");
 		Assert.Equal((0f, 0.25f), (sound.volume, music.volume));
+		Press("Colors");
+		Engine.Frame();
+		Assert.Equal((0.125f, 0.0625f), (sound.volume, music.volume));
+		Press("Back");
 		Press("PlayN");
 		Engine.Frame();
 		Assert.Same(sound, Get<AudioSource>("Sound"));
@@ -127,5 +131,56 @@ public class Jobs {
 		Run(3);
 		Engine.Frame();
 		Assert.Equal("" + 20 * tick, Get<Text>(menu).text);
+	}
+
+	static Slider Slider(int i) => Get<Slider>("S" + i);
+	static Color Rgb(byte r, byte g, byte b) => new Color32(r, g, b, 255);
+
+	[Fact]
+	public void SlidersColourThePreviewAndItsLabelTakesTheInverse() {
+		Engine.Begin(Scenes.Build, "ColorCo");
+		(Slider(1).value, Slider(2).value, Slider(3).value) = (200, 60, 0);
+		Engine.Frame();
+		Assert.Equal(Rgb(200, 60, 0), Get<Image>("Ball").color);
+		Assert.Equal(Rgb(55, 195, 255), Get<Text>("BallLabel").color);
+	}
+
+	[Fact]
+	public void PresetsSaveAndLoadASlotOnlyAfterSaveOrLoad() {
+		Engine.Begin(Scenes.Build, "ColorCo");
+		Slider(1).value = 200;
+		Engine.Frame();
+		Press("Save");
+		Press("num2");
+		var slot = Enumerable.Range(0, 9).Select(i => (int)Math.Round(PlayerPrefs.GetFloat("2" + i, -1) * 255));
+		Assert.Equal(new[] { 200, 127, 0, 255, 255, 255, 0, 127, 255 }, slot);
+		Slider(1).value = 10;
+		Press("num2");
+		Press("num3");
+		Assert.Equal((10f, -1f), (Slider(1).value, PlayerPrefs.GetFloat("30", -1)));
+		Press("Load");
+		Press("num2");
+		Assert.Equal(200, Slider(1).value, 3);
+		Press("Load");
+		Press("num4");
+		Assert.All(Enumerable.Range(1, 9), i => Assert.Equal(0, Slider(i).value));
+	}
+
+	[Fact]
+	public void GamesShowClrsDefaultsOrTheColoursBackStored() {
+		Engine.Begin(Scenes.Build, "GameE");
+		Engine.Frame();
+		Assert.Equal(Rgb(255, 127, 0), Get<MeshRenderer>("Ball").material.color);
+		Application.LoadLevel("ColorCo");
+		Engine.Frame();
+		(Slider(1).value, Slider(5).value, Slider(9).value) = (200, 60, 40);
+		Engine.Frame();
+		Press("Back");
+		Assert.Equal(("Start", 200 / 255f), (Application.loadedLevelName, PlayerPrefs.GetFloat("UsingC0", -1)));
+		Press("PlayE");
+		Engine.Frame();
+		Assert.Equal(Rgb(200, 127, 0), Get<MeshRenderer>("Ball").material.color);
+		Assert.Equal(Rgb(0, 127, 40), Get<Camera>("Camera").backgroundColor);
+		Assert.All(Pieces(), p => Assert.Equal(Rgb(255, 60, 255), p.GetComponent<MeshRenderer>().material.color));
 	}
 }
