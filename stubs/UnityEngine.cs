@@ -159,8 +159,8 @@ namespace UnityEngine {
 		}
 		// Each body falls, rides on the top of the box under it, and is told when it enters a trigger.
 		internal static void Step() {
-			foreach (var g in GameObject.All.Where(g => g.GetComponent<Rigidbody>() != null).ToList()) {
-				var body = g.GetComponent<Rigidbody>();
+			foreach (var body in GameObject.All.Select(g => g.GetComponent<Rigidbody>()).Where(body => body != null).ToList()) {
+				var g = body.gameObject;
 				var p = g.transform.position;
 				body.fall += 9.81f * Time.deltaTime;
 				p.y -= body.fall * Time.deltaTime;
